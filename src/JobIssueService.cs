@@ -7,7 +7,6 @@ using core.extensions;
 using core.repositories.Exceptions;
 using Microsoft.Extensions.Logging;
 using mellevan.web.shared.contracts.models.JobIssues;
-using mellevan.web.shared.contracts.Navigation.Services.Interfaces;
 using mellevan.web.shared.contracts.Services.Interfaces;
 using mellevan.web.shared.models.Jobs;
 using mellevan.web.shared.repository.Models;

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace mellevan.web.shared.contracts.models.AxAssets;
+
+[DataContract]
+public class AxAssetResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<shared.models.AxAssets.AxAssetModel> AxAssets { get; set; }
+}
+
+[DataContract]
+public class AxAssetByWebUserRequestModel
+{
+    [DataMember(Order = 1)] public Guid WebUserId { get; set; }
+}
+
+[DataContract]
+public class AxAssetByCustomerSiteWebUserRequestModel
+{
+    [DataMember(Order = 1)] public Guid WebUserId { get; set; }
+    [DataMember(Order = 2)] public Guid? CustomerId { get; set; }
+    [DataMember(Order = 3)] public Guid? SiteId { get; set; }
+}

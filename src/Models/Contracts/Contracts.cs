@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.Contracts;
+
+[DataContract]
+public class ContractResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<ContractModel> Contracts { get; set; }
+}

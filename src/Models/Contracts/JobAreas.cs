@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.JobAreas;
+
+[DataContract]
+public class JobAreaResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<JobAreaModel> JobAreas { get; set; }
+}

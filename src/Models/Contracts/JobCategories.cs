@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.JobCategories;
+
+[DataContract]
+public class JobCategoryResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<JobCategoryModel> JobCategories { get; set; }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.JobStatuses;
+
+[DataContract]
+public class JobStatusResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<JobStatusModel> JobStatuses { get; set; }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.PartStatuses;
+
+namespace mellevan.web.shared.contracts.models.PartStatuses;
+
+[DataContract]
+public class PartStatusResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<PartStatusModel> PartStatuses { get; set; }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.Slas;
+
+[DataContract]
+public class SlaResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<SlaModel> Slas { get; set; }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.TaskCategories;
+
+[DataContract]
+public class TaskCategoryResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<TaskCategoryModel> TaskCategories { get; set; }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+using mellevan.web.shared.models.Jobs;
+
+namespace mellevan.web.shared.contracts.models.TimesheetTypes;
+
+[DataContract]
+public class TimesheetTypeResponseModel
+{
+    [DataMember(Order = 1)] public IEnumerable<TimesheetTypeModel> TimesheetTypes { get; set; }
+}

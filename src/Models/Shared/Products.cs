@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace mellevan.web.shared.models.Products;
+
+[DataContract]
+public class ProductModel
+{
+    [DataMember(Order = 1)] public Guid ProductId { get; set; }
+    [DataMember(Order = 2)] public string Name { get; set; }
+    [DataMember(Order = 3)] public Guid? CustomerId { get; set; }
+    [DataMember(Order = 4)] public Guid? SiteId { get; set; }
+}
