@@ -172,7 +172,8 @@ public class CloneJobGeneratedDataModel
 [DataContract]
 public class AutoGenerateCloneJobDataResponseModel
 {
-    [DataMember(Order = 1)] public bool Success { get; set; } = true;
+    // Required, so that false crosses the wire although the default here is true.
+    [DataMember(Order = 1, IsRequired = true)] public bool Success { get; set; } = true;
     [DataMember(Order = 2)] public List<string> Errors { get; set; } = new List<string>();
     [DataMember(Order = 3)] public CloneJobGeneratedDataModel CloneJobGeneratedData { get; set; } = new CloneJobGeneratedDataModel();
 }

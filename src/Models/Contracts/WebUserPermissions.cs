@@ -33,6 +33,7 @@ public class EditWebUserPermissionRequestModel
 [DataContract]
 public class EditWebUserPermissionResponseModel
 {
-    [DataMember(Order = 1)] public bool Success { get; set; } = true;
+    // Required, so that false crosses the wire although the default here is true.
+    [DataMember(Order = 1, IsRequired = true)] public bool Success { get; set; } = true;
     [DataMember(Order = 2)] public List<string> Errors { get; set; } = new List<string>();
 }
