@@ -153,7 +153,7 @@ namespace mellevan.web.shared.contracts.Services
             }
             catch (Exception exception)
             {
-                _logger.LogError("Failed to update jobs.", exception);
+                _logger.LogError(exception, "Failed to update jobs.");
                 editJobsResponseModel.Success = false;
                 editJobsResponseModel.Errors.Add("Edit Job Failed: " + exception.Message);
             }
@@ -186,7 +186,7 @@ namespace mellevan.web.shared.contracts.Services
             }
             catch (Exception exception)
             {
-                _logger.LogError("Failed to Add job.", exception);
+                _logger.LogError(exception, "Failed to Add job.");
                 addJobResponseModel.Success = false;
                 addJobResponseModel.Errors.Add("Add Job Failed: " + exception.Message);
             }
@@ -233,7 +233,7 @@ namespace mellevan.web.shared.contracts.Services
             }
             catch (Exception exception)
             {
-                _logger.LogError("Failed to Add a recurrence job child.", exception);
+                _logger.LogError(exception, "Failed to Add a recurrence job child.");
                 addRecurringChildJobResponseModel.Success = false;
                 addRecurringChildJobResponseModel.Errors.Add("Add Recurrence Job Child Failed: " + exception.Message);
             }
@@ -258,7 +258,7 @@ namespace mellevan.web.shared.contracts.Services
             }
             catch (Exception exception)
             {
-                _logger.LogError("Failed to Delete job.", exception);
+                _logger.LogError(exception, "Failed to Delete job.");
                 deleteJobByIdResponseModel.Success = false;
                 deleteJobByIdResponseModel.Errors.Add("Delete Job Failed: " + exception.Message);
             }
@@ -313,7 +313,7 @@ namespace mellevan.web.shared.contracts.Services
             }
             catch (Exception exception)
             {
-                _logger.LogError("Failed to Add a recurrence job exception.", exception);
+                _logger.LogError(exception, "Failed to Add a recurrence job exception.");
                 responseModel.Success = false;
                 responseModel.Errors.Add("Add Recurrence Job Exception Failed: " + exception.Message);
             }
