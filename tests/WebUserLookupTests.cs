@@ -50,7 +50,7 @@ public class WebUserLookupTests : IClassFixture<ServerFixture>
         async Task<string[]> Names(Guid webUserId) => Sorted(((await client.GetAllByWebUserAsync(new SiteGetAllRequestModel { WebUserId = webUserId })).Sites ?? [])
             .Where(site => site.CustomerId == null || site.CustomerId == _customerA || site.CustomerId == _customerB).Select(site => site.Name));
 
-        Assert.Equal(new[] { "A", "none" }, (await Names(_userOfA)).Distinct());
+        Assert.Equal(new[] { "A", "none" }, await Names(_userOfA));
         Assert.Contains("B", await Names(_staffUser));
         Assert.Empty(await Names(Guid.NewGuid()));
     }
