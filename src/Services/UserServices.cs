@@ -39,6 +39,11 @@ public class CurrentUserService : ICurrentUserService
     private readonly IHttpContextAccessor _httpContextAccessor;
     private readonly IUserClaimsService _userClaimsService;
 
+    /// <summary>
+    /// The signed-in user's permissions, read once per request (this service is scoped).
+    /// </summary>
+    private IEnumerable<UserPermissionModel> _permissions;
+
     public CurrentUserService(IHttpContextAccessor httpContextAccessor, IUserClaimsService userClaimsService)
     {
         _httpContextAccessor = httpContextAccessor;
@@ -53,8 +58,8 @@ public class CurrentUserService : ICurrentUserService
             return false;
         }
 
-        var permissions = await _userClaimsService.GetUserPermissionsAsync(webUserId.Value);
-        return permissions.Any(userPermission => userPermission.Name == permission);
+        _permissions ??= await _userClaimsService.GetUserPermissionsAsync(webUserId.Value);
+        return _permissions.Any(userPermission => userPermission.Name == permission);
     }
 
     public string GetCurrentUserCulture()
