@@ -592,9 +592,7 @@ namespace mellevan.web.shared.contracts.Services
             if (string.IsNullOrWhiteSpace(input))
                 return input;
 
-            var replace = input
-                .Replace("(", @"\(")
-                .Replace(")", @"\)");
+            var replace = Regex.Escape(input);
             return replace;
         }
     }

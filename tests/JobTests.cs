@@ -164,16 +164,16 @@ public class JobTests : IClassFixture<ServerFixture>
     [Fact]
     public async Task CloneDataNumbersClonesAndChecksTheJob()
     {
-        var original = NewJob("original", 0, job => { job.ClientPO = "PO"; job.ClientRefNo = "REF"; });
+        var original = NewJob("original", 0, job => { job.ClientPO = "PO.7+"; job.ClientRefNo = "REF[2]"; });
         var bare = NewJob("bare");
         _server.Seed(original, bare);
         var client = _server.Client<IJobServiceContract>(_autoCreateUser);
 
         var first = await client.AutoGenerateCloneJobDataAsync(new AutoGenerateCloneJobDataRequestModel { JobId = original.JobId });
-        Assert.Equal(("PO(1)", "REF(1)"), (first.CloneJobGeneratedData.ClientPO, first.CloneJobGeneratedData.ClientRefNo));
-        _server.Seed(NewJob("clone 1", 0, job => { job.CloneFromId = original.JobId; job.ClientPO = "PO(1)"; job.ClientRefNo = "REF(3)"; }));
+        Assert.Equal(("PO.7+(1)", "REF[2](1)"), (first.CloneJobGeneratedData.ClientPO, first.CloneJobGeneratedData.ClientRefNo));
+        _server.Seed(NewJob("clone 1", 0, job => { job.CloneFromId = original.JobId; job.ClientPO = "PO.7+(1)"; job.ClientRefNo = "REF[2](3)"; }));
         var next = await client.AutoGenerateCloneJobDataAsync(new AutoGenerateCloneJobDataRequestModel { JobId = original.JobId });
-        Assert.Equal(("PO(2)", "REF(4)"), (next.CloneJobGeneratedData.ClientPO, next.CloneJobGeneratedData.ClientRefNo));
+        Assert.Equal(("PO.7+(2)", "REF[2](4)"), (next.CloneJobGeneratedData.ClientPO, next.CloneJobGeneratedData.ClientRefNo));
 
         Assert.False((await client.AutoGenerateCloneJobDataAsync(new AutoGenerateCloneJobDataRequestModel())).Success);
         Assert.False((await client.AutoGenerateCloneJobDataAsync(new AutoGenerateCloneJobDataRequestModel { JobId = Guid.NewGuid() })).Success);
