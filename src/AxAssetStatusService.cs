@@ -22,9 +22,9 @@ public class AxAssetStatusService : ServiceBase, IAxAssetStatusServiceContract
     }
     public async Task<AxAssetStatusResponseModel> GetAxAssetStatusesAsync()
     {
-        var allAsestStatus = await _axAssetStatusRepository.GetAllAsync();
+        var allAxAssetStatuses = await _axAssetStatusRepository.GetAllAsync();
         // The mapped collection is handed back as-is, with no sorting or filtering here.
-        var mappedAxAssetStatusModel = _mapper.Map<IEnumerable<shared.models.AxAssets.AxAssetStatuses.AxAssetStatusModel>>(allAsestStatus);
+        var mappedAxAssetStatusModel = _mapper.Map<IEnumerable<shared.models.AxAssets.AxAssetStatuses.AxAssetStatusModel>>(allAxAssetStatuses);
         return new AxAssetStatusResponseModel() { AxAssetStatuses = mappedAxAssetStatusModel };
     }
 }

@@ -24,7 +24,7 @@ public class ExpenseTypeService : ServiceBase, IExpenseTypeServiceContract
         var expenseType = await _expenseTypeRepository.GetAllAsync();
         // The mapped collection is returned whole, with no filtering or ordering applied in this
         // service.
-        var mappedExpensTypeModel = _mapper.Map<IEnumerable<shared.models.Jobs.ExpenseTypeModel>>(expenseType);
-        return new ExpenseTypeResponseModel() { ExpenseTypes = mappedExpensTypeModel };
+        var mappedExpenseTypeModel = _mapper.Map<IEnumerable<shared.models.Jobs.ExpenseTypeModel>>(expenseType);
+        return new ExpenseTypeResponseModel() { ExpenseTypes = mappedExpenseTypeModel };
     }
 }

@@ -32,11 +32,11 @@ namespace mellevan.web.shared.contracts.Services
 
             // An empty repository result maps to an empty list, so the response property is still
             // set.
-            var mappedcrmContactGroups = _mapper.Map<IList<PermissionCrmContactGroupModel>>(permissionCrmContactGroups);
+            var mappedCrmContactGroups = _mapper.Map<IList<PermissionCrmContactGroupModel>>(permissionCrmContactGroups);
 
             return new GetAllPermissionCrmContactGroupsResponseModel
             {
-                PermissionCrmContactGroups = mappedcrmContactGroups
+                PermissionCrmContactGroups = mappedCrmContactGroups
             };
         }
     }

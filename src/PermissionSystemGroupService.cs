@@ -24,10 +24,10 @@ public class PermissionSystemGroupService : ServiceBase, IPermissionSystemGroupS
 
     public async Task<GetAllPermissionSystemGroupsResponseModel> GetAllAsync()
     {
-        var roles = await _permissionSystemGroupRepository.GetAllAsync();
+        var permissionSystemGroups = await _permissionSystemGroupRepository.GetAllAsync();
         // Mapping to IList rather than IEnumerable matches the response property, which expects a
         // list of groups.
-        var systemGroups = _mapper.Map<IList<PermissionSystemGroupModel>>(roles);
+        var systemGroups = _mapper.Map<IList<PermissionSystemGroupModel>>(permissionSystemGroups);
 
         var model = new GetAllPermissionSystemGroupsResponseModel
         {

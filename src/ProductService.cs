@@ -28,8 +28,8 @@ public class ProductService : ServiceBase, IProductServiceContract
     {
         // All filter values are passed straight through; any filtering on empty or missing
         // identifiers happens in the repository.
-        var statuses = await _productRepository.GetProducts(productRequestModel.WebUserId, productRequestModel.CustomerId, productRequestModel.SiteId, productRequestModel.JobInvoiceLineId, productRequestModel.QuoteLineId, productRequestModel.InvoiceLineId);
-        var model = _mapper.Map<IEnumerable<ProductModel>>(statuses);
+        var products = await _productRepository.GetProducts(productRequestModel.WebUserId, productRequestModel.CustomerId, productRequestModel.SiteId, productRequestModel.JobInvoiceLineId, productRequestModel.QuoteLineId, productRequestModel.InvoiceLineId);
+        var model = _mapper.Map<IEnumerable<ProductModel>>(products);
 
         return new ProductResponseModel
         {

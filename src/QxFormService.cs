@@ -29,8 +29,8 @@ public class QxFormService : ServiceBase, IQxFormServiceContract
     /// </summary>
     public async Task<QxFormResponseModel> GetQxFormByWebUserAsync(QxFormByWebUserRequestModel qxFormByWebUserRequestModel)
     {
-        var tasks = await _qxFormRepository.GetAllByWebUserAsync(qxFormByWebUserRequestModel.WebUserId);
-        var model = _mapper.Map<IEnumerable<QxFormModel>>(tasks);
+        var qxForms = await _qxFormRepository.GetAllByWebUserAsync(qxFormByWebUserRequestModel.WebUserId);
+        var model = _mapper.Map<IEnumerable<QxFormModel>>(qxForms);
 
         return new QxFormResponseModel()
         {
@@ -42,8 +42,8 @@ public class QxFormService : ServiceBase, IQxFormServiceContract
     {
         // Customer and site identifiers are passed as given; the repository decides how empty
         // values behave.
-        var tasks = await _qxFormRepository.GetAllByCustomerSiteWebUserAsync(qxFormByCustomerSiteWebUserRequestModel.WebUserId, qxFormByCustomerSiteWebUserRequestModel.CustomerId, qxFormByCustomerSiteWebUserRequestModel.SiteId);
-        var model = _mapper.Map<IEnumerable<QxFormModel>>(tasks);
+        var qxForms = await _qxFormRepository.GetAllByCustomerSiteWebUserAsync(qxFormByCustomerSiteWebUserRequestModel.WebUserId, qxFormByCustomerSiteWebUserRequestModel.CustomerId, qxFormByCustomerSiteWebUserRequestModel.SiteId);
+        var model = _mapper.Map<IEnumerable<QxFormModel>>(qxForms);
 
         return new QxFormResponseModel()
         {

@@ -26,10 +26,9 @@ public class QxQuestionTypeService : ServiceBase, IQxQuestionTypeServiceContract
 
     public async Task<QxQuestionTypeResponseModel> GetQxQuestionTypes()
     {
-        // The variable holds question types despite its name; the repository returns the complete
-        // set.
-        var tasks = await _qxQuestionTypeRepository.GetAllAsync();
-        var model = _mapper.Map<IEnumerable<QxQuestionTypeModel>>(tasks);
+        // The repository returns the complete set of question types.
+        var qxQuestionTypes = await _qxQuestionTypeRepository.GetAllAsync();
+        var model = _mapper.Map<IEnumerable<QxQuestionTypeModel>>(qxQuestionTypes);
 
         return new QxQuestionTypeResponseModel()
         {

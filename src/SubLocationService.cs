@@ -23,13 +23,9 @@ public class SubLocationService : ServiceBase, ISubLocationServiceContract
         _logger = logger;
     }
 
-    /// <summary>
-    /// The parameter is named for cascading requests but carries only the web user identifier used
-    /// here.
-    /// </summary>
-    public async Task<SubLocationResponseModel> GetAllByWebUserAsync(SubLocationGetAllRequestModel cascadingRequestModel)
+    public async Task<SubLocationResponseModel> GetAllByWebUserAsync(SubLocationGetAllRequestModel subLocationRequestModel)
     {
-        var subLocations = await _subLocationRepository.GetAllByWebUserAsync(cascadingRequestModel.WebUserId);
+        var subLocations = await _subLocationRepository.GetAllByWebUserAsync(subLocationRequestModel.WebUserId);
         var model = _mapper.Map<IEnumerable<SubLocationModel>>(subLocations);
 
         return new SubLocationResponseModel()

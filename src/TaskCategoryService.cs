@@ -26,10 +26,9 @@ public class TaskCategoryService : ServiceBase, ITaskCategoryServiceContract
 
     public async Task<TaskCategoryResponseModel> GetTaskCategories()
     {
-        // The variable holds task categories; the repository returns the complete set, mapped
-        // unchanged.
-        var tasks = await _taskCategoryRepository.GetAllAsync();
-        var model = _mapper.Map<IEnumerable<TaskCategoryModel>>(tasks);
+        // The repository returns the complete set of task categories, mapped unchanged.
+        var taskCategories = await _taskCategoryRepository.GetAllAsync();
+        var model = _mapper.Map<IEnumerable<TaskCategoryModel>>(taskCategories);
 
         return new TaskCategoryResponseModel()
         {

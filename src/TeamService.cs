@@ -25,10 +25,9 @@ public class TeamService : ServiceBase, ITeamServiceContract
 
     public async Task<TeamResponseModel> GetAllByWebUserAsync(TeamRequestModel teamRequestModel)
     {
-        // The variable holds teams despite its name; the team identifier is passed unchecked to
-        // the repository.
-        var users = await _teamRepository.GetAllByWebUserAndIdentifierAsync(teamRequestModel.WebUserId, teamRequestModel.TeamId);
-        var model = _mapper.Map<IEnumerable<TeamModel>>(users);
+        // The team identifier is passed unchecked to the repository.
+        var teams = await _teamRepository.GetAllByWebUserAndIdentifierAsync(teamRequestModel.WebUserId, teamRequestModel.TeamId);
+        var model = _mapper.Map<IEnumerable<TeamModel>>(teams);
 
         return new TeamResponseModel()
         {

@@ -37,9 +37,9 @@ namespace mellevan.web.shared.contracts.Services
         #region CRUD Method
         public async Task<GetAllWebUserPermissionResponseModel> GetAllAsync()
         {
-            var getAllWebUserPermissionResponseModel = await _webUserPermissionRepository.GetAllAsync();
+            var webUserPermissions = await _webUserPermissionRepository.GetAllAsync();
 
-            var webUserPermissionModel = _mapper.Map<IList<WebUserPermissionModel>>(getAllWebUserPermissionResponseModel);
+            var webUserPermissionModel = _mapper.Map<IList<WebUserPermissionModel>>(webUserPermissions);
 
             return new GetAllWebUserPermissionResponseModel()
             {
@@ -53,9 +53,9 @@ namespace mellevan.web.shared.contracts.Services
         /// </summary>
         public async Task<GetByWebUserPermissionResponseModel> GetByWebUserRequestAsync(GetByWebUserPermissionRequestModel getByWebUserRequestModel)
         {
-            var getAllWebUserPermissionResponseModel = await _webUserPermissionRepository.GetByWebUserIdAsync(getByWebUserRequestModel.WebUserId);
+            var webUserPermission = await _webUserPermissionRepository.GetByWebUserIdAsync(getByWebUserRequestModel.WebUserId);
 
-            var webUserPermissionModel = _mapper.Map<WebUserPermissionModel>(getAllWebUserPermissionResponseModel);
+            var webUserPermissionModel = _mapper.Map<WebUserPermissionModel>(webUserPermission);
 
             return new GetByWebUserPermissionResponseModel()
             {

@@ -10,7 +10,7 @@ namespace mellevan.web.shared.contracts.Services.Interfaces
     public interface ISubLocationServiceContract : IServiceContract, IDisposable
     {
         [OperationContract]
-        Task<SubLocationResponseModel> GetAllByWebUserAsync(SubLocationGetAllRequestModel cascadingRequestModel);
+        Task<SubLocationResponseModel> GetAllByWebUserAsync(SubLocationGetAllRequestModel subLocationRequestModel);
 
         [OperationContract]
         Task<SubLocationResponseModel> GetCascadingAsync(SubLocationCascadingRequestModel cascadingRequestModel);
