@@ -50,7 +50,7 @@ namespace mellevan.web.shared.contracts.Services
             // the same whatever the list holds.
             return new JobCategoryResponseModel()
             {
-                JobCategories = mappedModels ?? null
+                JobCategories = mappedModels
             };
         }
     }

@@ -47,7 +47,7 @@ namespace mellevan.web.shared.contracts.Services
             // response shape.
             return new JobIssueResponseModel()
             {
-                JobIssues = mappedJobIssues ?? null
+                JobIssues = mappedJobIssues
             };
         }
     }

@@ -49,7 +49,7 @@ namespace mellevan.web.shared.contracts.Services
             // caller.
             return new JobNoteTypeResponseModel()
             {
-                JobNoteTypes = mappedModels ?? null
+                JobNoteTypes = mappedModels
             };
         }
     }

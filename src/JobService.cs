@@ -592,8 +592,7 @@ namespace mellevan.web.shared.contracts.Services
             if (string.IsNullOrWhiteSpace(input))
                 return input;
 
-            var replace = Regex.Escape(input);
-            return replace;
+            return Regex.Escape(input);
         }
     }
 }

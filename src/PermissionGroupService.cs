@@ -18,11 +18,6 @@ namespace mellevan.web.shared.contracts.Services
     {
         private readonly ILogger<PermissionGroupService> _logger;
         private readonly IPermissionGroupRepository _permissionGroupRepository;
-        /// <summary>
-        /// This field hides the mapper field inherited from ServiceBase. It holds the same instance
-        /// passed to the base constructor.
-        /// </summary>
-        private readonly IMapper _mapper;
         private IGetPermissionGroupUnitOfWork _getPermissionGroupUnitOfWork;
         private IUpdatePermissionGroupUnitOfWork _updatePermissionGroupUnitOfWork;
         private IAddPermissionGroupUnitOfWork _addPermissionGroupUnitOfWork;
@@ -36,7 +31,6 @@ namespace mellevan.web.shared.contracts.Services
             : base(mapper)
         {
             _permissionGroupRepository = permissionGroupRepository;
-            _mapper = mapper;
             _logger = logger;
             _getPermissionGroupUnitOfWork = getPermissionGroupUnitOfWork;
             _updatePermissionGroupUnitOfWork = updatePermissionGroupUnitOfWork;

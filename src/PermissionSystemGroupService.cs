@@ -29,11 +29,9 @@ public class PermissionSystemGroupService : ServiceBase, IPermissionSystemGroupS
         // list of groups.
         var systemGroups = _mapper.Map<IList<PermissionSystemGroupModel>>(permissionSystemGroups);
 
-        var model = new GetAllPermissionSystemGroupsResponseModel
+        return new GetAllPermissionSystemGroupsResponseModel
         {
             PermissionSystemGroups = systemGroups
         };
-
-        return model;
     }
 }

@@ -31,11 +31,9 @@ public class ServerApplicationSettingsService : ServiceBase, IServerApplicationS
         // the bound options instance.
         var settings = _mapper.Map<models.Settings.ServerApplicationSettingsModel>(_serverApplicationSettingsModel.Value);
 
-        var model = new models.Settings.ServerApplicationSettingsResponseModel
+        return new models.Settings.ServerApplicationSettingsResponseModel
         {
             ServerApplicationSettings = settings
         };
-
-        return model;
     }
 }
